@@ -1,0 +1,2 @@
+using UnityEngine;
+public static class Host { public static void Main() { } }
