@@ -54,10 +54,6 @@ public class BulletHit : MonoBehaviour
 
     void Update()
     {
-        // This is drawn before targetscore is set in the switch below, so the very first frame
-        // shows a target of 0.
-        scoreCal.text = scoreUp + "/" + targetscore;
-
         Enemies = GameObject.FindGameObjectsWithTag("Enemy");
 
         // Targets are 3, 4, 5, 6 and 7 hits for Level1 to Level5. Finishing level N sets
@@ -274,6 +270,7 @@ public class BulletHit : MonoBehaviour
               
         }
 
+        scoreCal.text = scoreUp + "/" + targetscore;
 
         Ray ray = Cam.ScreenPointToRay(Input.mousePosition);
 
@@ -329,13 +326,13 @@ public class BulletHit : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds a to the level score, then adds the level's whole running score to the stored "Score".
-    /// E.g. three calls with a=1 from 0 store 1, 3, then 6.
+    /// Adds a to the level score and to the stored "Score".
+    /// E.g. three calls with a=1 from 0 store 1, 2, then 3.
     /// </summary>
     public void ScoreIncrease(int a)
     {
         scoreUp = scoreUp + a;
-        PlayerPrefs.SetInt("Score", scoreUp + PlayerPrefs.GetInt("Score"));
+        PlayerPrefs.SetInt("Score", a + PlayerPrefs.GetInt("Score"));
     }
 
 }

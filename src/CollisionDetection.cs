@@ -15,8 +15,10 @@ public class CollisionDetection : MonoBehaviour {
 
 		if (collision.collider.tag=="Bullet"){
 			
-			// Removes this object 0.8 seconds after a collider tagged "Bullet" hits it.
+			// Removes this object 0.8 seconds after a collider tagged "Bullet" hits it, and scores
+			// the hit for the player.
 			Destroy (this.transform.gameObject,0.8f);
+			GameObject.FindWithTag("Player").GetComponent<BulletHit>().ScoreIncrease(1);
 		}
 	}
 }

@@ -87,9 +87,8 @@ public class Enemy2 : MonoBehaviour {
 		
 			if(hit.collider.tag=="scene")
 			{
-				// Snaps onto "scene" ground up to 10 units below. The upward offset is scaled by
-				// deltaTime, so it is tiny.
-				transform.position=(hit.point + (Vector3.up * 0.1f) * Time.deltaTime);
+				// Snaps onto "scene" ground up to 10 units below, 0.1 above it.
+				transform.position=(hit.point + (Vector3.up * 0.1f));
 			}
 			
 		}

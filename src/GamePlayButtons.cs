@@ -75,6 +75,7 @@ public class GamePlayButtons : MonoBehaviour
 						button_rest.SetActive(false);
 						Time.timeScale = 1f ;
 						isGamePaused = false;
+						TimeController.isGamePaused = false;
 						AudioListener.volume = 1f;
 						print("paused not started");
 						GameObject.FindWithTag("Player").GetComponent<FPSInputController>().enabled=true;

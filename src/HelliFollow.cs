@@ -37,6 +37,10 @@ public class HelliFollow : MonoBehaviour
 		// A new coroutine starts every frame, and each one re-enables the target's
 		// FPSInputController one second later.
 		StartCoroutine("HelliFanOff",1f);
+		if(isFollow)
+		{
+			transform.position = Vector3.MoveTowards(transform.position, target.position, speed * Time.deltaTime);
+		}
 		if(fadeOutMusicCheck)
 		{
 			FadeOut();
@@ -65,6 +69,7 @@ public class HelliFollow : MonoBehaviour
   		if(audio1Volume > 0.1F)
 		{  
     		audio1Volume -= 0.2F * Time.deltaTime; 
+			hellisound.volume = audio1Volume;
 		}
 		else 
 		{

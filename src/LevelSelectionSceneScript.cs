@@ -96,9 +96,8 @@ public class LevelSelectionSceneScript : MonoBehaviour
 		{
 		   PlayerPrefs.Save();
 		   loading.SetActive(true);
-	      // The scene comes from the stored "levels" value, not the tapped index: 5 gives build
-	      // index 7.
-	      Application.LoadLevel(PlayerPrefs.GetInt("levels")+2);
+	      // Level temp+1 is at build index temp+3: the first picture loads index 3.
+	      Application.LoadLevel(temp+3);
 	   
 		}
 	    else 

@@ -58,16 +58,7 @@ public class MainMenuButtonScript : MonoBehaviour
 			}
 			
 			
-			// Escape opens the exit dialog on every platform and hides the menu buttons; No
-			// restores them.
-			exitdialog.SetActive(true);
-			playButton.SetActive(false);
-			moreButton.SetActive(false);
-			
-			feedback.SetActive(false);
-			MoPubAds.showAd(MoPubAds._interstitialOnExit);
-			
-			
+			ShowExitDialog();
         }
 		
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -97,6 +88,7 @@ public class MainMenuButtonScript : MonoBehaviour
 			
 			if(hit.collider.gameObject == exitButton)
 			{
+				ShowExitDialog();
 			}
 			
 				// yes and no are tested on every tap, but inactive objects have no active
@@ -115,6 +107,18 @@ public class MainMenuButtonScript : MonoBehaviour
 			        feedback.SetActive(true);
 				}
 		}
+	}
+	
+	void ShowExitDialog()
+	{
+			// Escape and the exit button open the exit dialog on every platform and hide the menu
+			// buttons; No restores them.
+			exitdialog.SetActive(true);
+			playButton.SetActive(false);
+			moreButton.SetActive(false);
+			
+			feedback.SetActive(false);
+			MoPubAds.showAd(MoPubAds._interstitialOnExit);
 	}
 	
 		IEnumerator PlayDelay()
