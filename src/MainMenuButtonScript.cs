@@ -111,14 +111,14 @@ public class MainMenuButtonScript : MonoBehaviour
 	
 	void ShowExitDialog()
 	{
-			// Escape and the exit button open the exit dialog on every platform and hide the menu
-			// buttons; No restores them.
-			exitdialog.SetActive(true);
-			playButton.SetActive(false);
-			moreButton.SetActive(false);
-			
-			feedback.SetActive(false);
-			MoPubAds.showAd(MoPubAds._interstitialOnExit);
+		// Escape and the exit button open the exit dialog on every platform and hide the menu
+		// buttons; No restores them.
+		exitdialog.SetActive(true);
+		playButton.SetActive(false);
+		moreButton.SetActive(false);
+		
+		feedback.SetActive(false);
+		MoPubAds.showAd(MoPubAds._interstitialOnExit);
 	}
 	
 		IEnumerator PlayDelay()

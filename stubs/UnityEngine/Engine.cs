@@ -141,8 +141,9 @@ namespace UnityEngine
 
 		internal static void DestroyNow(Object obj)
 		{
+			if (obj.destroyed) return;
 			GameObject go = obj as GameObject;
-			if (go == null)
+			if ((object)go == null)
 			{
 				Component c = (Component)obj;
 				c.destroyed = true;
@@ -232,6 +233,7 @@ namespace UnityEngine
 			Engine.routines.Clear();
 			Engine.destroys.Clear();
 			loadedLevel = index;
+			Debug.Log("Loaded level " + index);
 			levels[index]();
 		}
 	}
