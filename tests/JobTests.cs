@@ -120,8 +120,8 @@ public class JobTests
 
 		Run("load 1", "wait 0.1", "click Back");
 		Assert.Equal(0, Application.loadedLevel);
-		Run("load 2", "wait 0.1", "key Escape");
-		Assert.Equal(1, Application.loadedLevel);
+		Run("load 1", "wait 0.1", "key Escape");
+		Assert.Equal(0, Application.loadedLevel);
 	}
 
 	[Fact]
