@@ -111,8 +111,9 @@ namespace UnityEngine
 				Vector3 from = body.moved ? body.last : t.position;
 				bool byVelocity = !body.isKinematic && body.velocity.sqrMagnitude > 0;
 				Vector3 to = byVelocity ? t.position + body.velocity * Time.deltaTime : t.position;
+				Vector3 step = to - from;
 				RaycastHit hit;
-				if ((to - from).sqrMagnitude > 0 && Cast(from, (to - from).normalized, out hit, (to - from).magnitude, true))
+				if (step.sqrMagnitude > 0 && Cast(from, step.normalized, out hit, step.magnitude, true))
 				{
 					if (byVelocity)
 					{
