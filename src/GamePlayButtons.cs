@@ -77,6 +77,7 @@ public class GamePlayButtons : MonoBehaviour
 						isGamePaused = false;
 						TimeController.isGamePaused = false;
 						AudioListener.volume = 1f;
+						MoPubAds.hideBanner();
 						print("paused not started");
 						GameObject.FindWithTag("Player").GetComponent<FPSInputController>().enabled=true;
 						

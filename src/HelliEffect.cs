@@ -35,10 +35,9 @@ public class HelliEffect : MonoBehaviour {
 				     Debug.Log("Transform is here");
 				
 			     }
-				 else
+				 else if(c is MonoBehaviour)
 				 {
-				     // Fetches a MonoBehaviour from the shared object instead of casting c.
-				     MonoBehaviour income = c.GetComponent<MonoBehaviour>();
+				     MonoBehaviour income = (MonoBehaviour)c;
 			         income.enabled=false;
 			         Debug.Log( income.GetComponent<MonoBehaviour>().name);
 			     }

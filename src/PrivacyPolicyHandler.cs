@@ -11,8 +11,8 @@ public class PrivacyPolicyHandler : MonoBehaviour {
     public GameObject _privacyPolicyCloseButton;
 
     /// <summary>
-    /// Set when the panel opens and cleared two seconds after it closes, so other scripts can tell
-    /// the panel is, or was just, open.
+    /// Set when the panel opens and cleared two seconds after it closes, unless it was opened again,
+    /// so other scripts can tell the panel is, or was just, open.
     /// </summary>
     public static  bool  isPanelActive=false;
 
@@ -60,6 +60,7 @@ public class PrivacyPolicyHandler : MonoBehaviour {
     IEnumerator PanelFlag(float time)
     {
         yield return new WaitForSeconds(time);
+        if(!_privacyPolicyPanel.activeSelf)
         isPanelActive=false;
     }
 

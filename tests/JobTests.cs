@@ -310,6 +310,9 @@ public class JobTests
 	public void HelicopterArrives()
 	{
 		Run("load 3", "wait 1");
+		GameObject rotor = new GameObject("OtherRotor");
+		HelliEffect effect = rotor.AddComponent<HelliEffect>();
+		HelliRotor spin = rotor.AddComponent<HelliRotor>();
 		Assert.Equal(60, Math.Acos((Host.Find("Rotor").transform.rotation * Vector3.forward).z) * 180 / Math.PI, 0);
 		Run("wait 11.2", "click Dismiss", "wait 0.2");
 		Get<FPSInputController>("Player").enabled = false;
@@ -318,6 +321,7 @@ public class JobTests
 		Run("key Return");
 		Assert.Equal(1, Logged("Rotor"));
 		Assert.False(Get<HelliRotor>("Rotor").enabled);
+		Assert.True(effect.enabled && !spin.enabled);
 		Run("wait 1.5", "key Return", "wait 1.5");
 
 		Run("wait 13");
