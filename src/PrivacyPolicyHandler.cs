@@ -61,7 +61,7 @@ public class PrivacyPolicyHandler : MonoBehaviour {
     {
         yield return new WaitForSeconds(time);
         if(!_privacyPolicyPanel.activeSelf)
-        isPanelActive=false;
+            isPanelActive=false;
     }
 
     void EnablePrivacyLink(bool status)
