@@ -321,8 +321,6 @@ public class BulletHit : MonoBehaviour
     void OnGUI()
     {
 
-        var text = scoreUp.ToString();
-
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ public class CollisionDetection : MonoBehaviour {
 			
 			// Removes this object 0.8 seconds after a collider tagged "Bullet" hits it, and scores
 			// the hit for the player.
-			Destroy (this.transform.gameObject,0.8f);
+			Destroy (gameObject,0.8f);
 			GameObject.FindWithTag("Player").GetComponent<BulletHit>().ScoreIncrease(1);
 		}
 	}

@@ -40,7 +40,7 @@ public class Enemy2 : MonoBehaviour {
 		void Start () 
 		{
 		isHit=false;
-		PHS=FindObjectOfType(typeof(PlayerHealthScript)) as PlayerHealthScript;;
+		PHS=FindObjectOfType(typeof(PlayerHealthScript)) as PlayerHealthScript;
 		 
 		
 		Myself.animation.CrossFade(animationPlay,0.3f);
@@ -158,9 +158,7 @@ public class Enemy2 : MonoBehaviour {
 
 			public float CalculateDistance(Vector3 Zombies, Vector3 target)
 		{
-			float a= Vector3.Distance(Zombies,target);
-	
-			return(a);
+			return Vector3.Distance(Zombies,target);
 				}
 		
 		

@@ -23,7 +23,7 @@ public class EnemybulletShooter : MonoBehaviour
 		
 		{
 
-			GameObject bulletClone=(GameObject) Instantiate(bullet.gameObject,spawner.transform.position,spawner.transform.rotation);
+			GameObject bulletClone=(GameObject) Instantiate(bullet.gameObject,spawner.position,spawner.rotation);
 		
 			  // The velocity follows this object's forward, not the spawner's, at 100 units per
 			  // second.

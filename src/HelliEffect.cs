@@ -39,7 +39,7 @@ public class HelliEffect : MonoBehaviour {
 				 {
 				     MonoBehaviour income = (MonoBehaviour)c;
 			         income.enabled=false;
-			         Debug.Log( income.GetComponent<MonoBehaviour>().name);
+			         Debug.Log( income.name);
 			     }
 		     }
 		

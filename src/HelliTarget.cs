@@ -18,9 +18,9 @@ public class HelliTarget : MonoBehaviour
 
 	void Start () 
 	{
-		// The bool cast is Unity's null-or-destroyed test; enemies stay hidden until the first
+		// Testing enmeies is Unity's null-or-destroyed check; enemies stay hidden until the first
 		// collision.
-		if((bool)enmeies)
+		if(enmeies)
 			enmeies.gameObject.SetActive(false);
 	}
 	
@@ -47,13 +47,13 @@ public class HelliTarget : MonoBehaviour
 				checkCol = true;
 				fadeOutMusicCheck =  true;
 				
-				if((bool)enmeies)
+				if(enmeies)
 				{
 				   enmeies.gameObject.SetActive(true);
 				
 				}
 				
-				if((bool)hellicopter)
+				if(hellicopter)
 				{
 				   
 				   hellicopter.gameObject.GetComponent<HelliFollow>().IsFollow = true;

@@ -47,7 +47,7 @@ public class LevelSelectionSceneScript : MonoBehaviour
 			// Level taps are ignored while the locked dialog is shown.
 			for (int i = 0; i < LevelPictures.Length; i++) 
 			{
-				if(hit.collider.gameObject == LevelPictures[i].gameObject && IsShowLevelLockDialogue == false)
+				if(hit.collider.gameObject == LevelPictures[i] && IsShowLevelLockDialogue == false)
 				{		
 					CheckLevelLocked(i);
 			 	}

@@ -20,7 +20,7 @@ public class NewBehaviourScript1 : MonoBehaviour
 		{
 
 			// Return logs the entry added in Start.
-			Debug.Log((newBeh.arrayList[0]));
+			Debug.Log(newBeh.arrayList[0]);
 		
 		}
 	}

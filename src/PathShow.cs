@@ -10,15 +10,13 @@ public class PathShow : MonoBehaviour
     {
         // GetComponentsInChildren puts this transform at index 0, so lines join consecutive
         // children from index 1 to 2 onward.
-        this.AllPaths = base.transform.GetComponentsInChildren<Transform>();
+        AllPaths = transform.GetComponentsInChildren<Transform>();
         int i = 0;
-        int length = this.AllPaths.Length;
-        while (i < length)
+        while (i < AllPaths.Length)
         {
-            if ((i > 1) && (this.AllPaths[i] != base.transform))
+            if (i > 1 && AllPaths[i] != transform)
             {
-                int index = i - 1;
-                Gizmos.DrawLine(this.AllPaths[index].position, this.AllPaths[i].position);
+                Gizmos.DrawLine(AllPaths[i - 1].position, AllPaths[i].position);
             }
             i++;
         }

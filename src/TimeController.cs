@@ -126,10 +126,10 @@ public class TimeController : MonoBehaviour
         StartCoroutine("ResetCordinates", 1);      
 
         GameObject.FindWithTag("CarParticles").SetActive(false);
-        CharacterJoint cc = towtruck.gameObject.AddComponent<CharacterJoint>();
+        CharacterJoint cc = towtruck.AddComponent<CharacterJoint>();
 
         cc.anchor = new Vector3(0, -0.15f, -2.26f);
-        cc.connectedBody = AnchorPoint.root.gameObject.transform.rigidbody;
+        cc.connectedBody = AnchorPoint.root.rigidbody;
         cc.autoConfigureConnectedAnchor = true;
        
 

@@ -35,9 +35,9 @@ public class activePlayer : MonoBehaviour {
 		} 
 	}
 	void pActive(){
-		GameObject.FindWithTag ("jeep").gameObject.GetComponent<movemwnt> ().enabled=false; 
+		GameObject.FindWithTag ("jeep").GetComponent<movemwnt> ().enabled=false; 
 		// Kinematic stops physics from pushing the jeep once its movement script is off.
-		GameObject.FindWithTag ("jeep").gameObject.rigidbody.isKinematic=true; 
+		GameObject.FindWithTag ("jeep").rigidbody.isKinematic=true; 
 
 		transform.GetComponent<SmoothFollow> ().target = hunter.transform; 
 	

@@ -57,7 +57,6 @@ namespace UnityEngine
 			transform = AddComponent<Transform>();
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && ((object)transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
