@@ -66,7 +66,7 @@ public class BulletHit : MonoBehaviour
 
                     // Once the target is reached, this block runs every frame. Only the ad is
                     // guarded, so the rest is repeated each frame.
-                    if (scoreUp >= 3)
+                    if (scoreUp >= targetscore)
                     {
                         if (level1 == false)
                         {if(Application.platform== RuntimePlatform.Android)
@@ -110,7 +110,7 @@ public class BulletHit : MonoBehaviour
             case LevelSelect.Level2:
                 {
                     targetscore = 4;
-                    if (scoreUp >= 4)
+                    if (scoreUp >= targetscore)
                     {
                         if (level2 == false)
                         {
@@ -150,7 +150,7 @@ public class BulletHit : MonoBehaviour
                 {
 
                     targetscore = 5;
-                    if (scoreUp >= 5)
+                    if (scoreUp >= targetscore)
                     {
                         if (level3 == false)
                         {
@@ -189,7 +189,7 @@ public class BulletHit : MonoBehaviour
                 {
 
                     targetscore = 6;
-                    if (scoreUp >= 6)
+                    if (scoreUp >= targetscore)
                     {
                         if (level4 == false)
                         {
@@ -229,7 +229,7 @@ public class BulletHit : MonoBehaviour
                 {
 
                     targetscore = 7;
-                    if (scoreUp >= 7)
+                    if (scoreUp >= targetscore)
                     {
                         if (level5 == false)
                         {
