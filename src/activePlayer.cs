@@ -19,7 +19,7 @@ public class activePlayer : MonoBehaviour {
 		pause.collider.enabled = false; 
 
 		// Intro timeline: camera switches after 7 seconds, message appears 5 seconds later.
-		Invoke ("pActive", 7f); 
+		Invoke ("hunterActive", 7f); 
 
 	}
 	// Update is called once per frame
@@ -29,12 +29,12 @@ public class activePlayer : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0)) {
 			// Only a hit on an object tagged "dismiss" hands over control; other taps are ignored.
 			if(Physics.Raycast(inputray, out hit)&& hit.collider.gameObject.tag=="dismiss"){
-				Invoke ("ppActive", 0.1f); 
+				Invoke ("playerActive", 0.1f); 
 			}
 			
 		} 
 	}
-	void pActive(){
+	void hunterActive(){
 		GameObject.FindWithTag ("jeep").GetComponent<movemwnt> ().enabled=false; 
 		// Kinematic stops physics from pushing the jeep once its movement script is off.
 		GameObject.FindWithTag ("jeep").rigidbody.isKinematic=true; 
@@ -43,13 +43,13 @@ public class activePlayer : MonoBehaviour {
 	
 		hunter.SetActive (true);
 		hunter.GetComponent<movemwnt1> ().enabled = true; 
-		Invoke ("pppActive", 5f); 
+		Invoke ("messageActive", 5f); 
 	}
-	void pppActive(){
+	void messageActive(){
 		msgsprite.SetActive (true); 
 
 	}
-	void ppActive(){
+	void playerActive(){
 		pause.collider.enabled = true; 
 		
 		msgsprite.SetActive(false); 
