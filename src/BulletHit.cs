@@ -324,13 +324,13 @@ public class BulletHit : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds a to the level score and to the stored "Score".
-    /// E.g. three calls with a=1 from 0 store 1, 2, then 3.
+    /// Adds points to the level score and to the stored "Score".
+    /// E.g. three calls with points=1 from 0 store 1, 2, then 3.
     /// </summary>
-    public void ScoreIncrease(int a)
+    public void ScoreIncrease(int points)
     {
-        scoreUp = scoreUp + a;
-        PlayerPrefs.SetInt("Score", a + PlayerPrefs.GetInt("Score"));
+        scoreUp = scoreUp + points;
+        PlayerPrefs.SetInt("Score", points + PlayerPrefs.GetInt("Score"));
     }
 
 }

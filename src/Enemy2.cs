@@ -61,7 +61,7 @@ public class Enemy2 : MonoBehaviour {
 
 		// The look point is flattened to the enemy's own height, so it turns only about the
 		// vertical axis.
-		Vector3 leavetoMe=new Vector3(Target.position.x,transform.position.y,Target.position.z);
+		Vector3 lookPoint=new Vector3(Target.position.x,transform.position.y,Target.position.z);
 		
 		Myself.animation.CrossFade(animationPlay,0.3f);
 
@@ -105,7 +105,7 @@ public class Enemy2 : MonoBehaviour {
 			
 			transform.position=Vector3.MoveTowards(transform.position,Target.position,3*Time.deltaTime);
 
-			transform.LookAt(leavetoMe);
+			transform.LookAt(lookPoint);
 		}
 			else
 			{	
@@ -115,7 +115,7 @@ public class Enemy2 : MonoBehaviour {
 
 				transform.position=Vector3.MoveTowards(transform.position,Target.position,3*Time.deltaTime);
 
-				transform.LookAt(leavetoMe);
+				transform.LookAt(lookPoint);
 				
 		}
 		else
@@ -140,7 +140,7 @@ public class Enemy2 : MonoBehaviour {
 				
 				
 			}
-				transform.LookAt(leavetoMe);
+				transform.LookAt(lookPoint);
 		}
 		}
 		
@@ -156,9 +156,9 @@ public class Enemy2 : MonoBehaviour {
 		
 } 
 
-			public float CalculateDistance(Vector3 Zombies, Vector3 target)
+			public float CalculateDistance(Vector3 position, Vector3 target)
 		{
-			return Vector3.Distance(Zombies,target);
+			return Vector3.Distance(position,target);
 				}
 		
 		

@@ -25,14 +25,14 @@ public class GamePlayScript : MonoBehaviour
 	}
 
 	// This is the main Timer function =) 
-	    Timer gametime(int t) 
+	    Timer gametime(int duration) 
         {
 		// We instantiate our timer 
             GameObject go = (GameObject)Instantiate(timer, Vector3.zero, Quaternion.identity);
             go.SetActive(true);
-            Timer temp = go.GetComponent<Timer>();
-            temp.SetTimeDuration(t);
-            return temp;
+            Timer newTimer = go.GetComponent<Timer>();
+            newTimer.SetTimeDuration(duration);
+            return newTimer;
 
 
         }

@@ -18,7 +18,7 @@ public class GunSelection : MonoBehaviour
 	public static bool IscurrentGunLocked;
 	private int Totalscore;
 	private int[] gunPoints;
-	private int temp;
+	private int shownGun;
 	
 	public GameObject right;
 	public GameObject left;
@@ -47,8 +47,8 @@ public class GunSelection : MonoBehaviour
 		IscurrentGunLocked = false;
 		Currentindex = 0;
 
-		// temp is 0 here, so "Gun0" is always stored as unlocked.
-		PlayerPrefs.SetInt("Gun"+temp,1);
+		// shownGun is 0 here, so "Gun0" is always stored as unlocked.
+		PlayerPrefs.SetInt("Gun"+shownGun,1);
 	}
 	
 	
@@ -79,7 +79,7 @@ public class GunSelection : MonoBehaviour
 				Currentindex--;
 				
 				Guns[Currentindex].SetActive(true);
-				temp = Currentindex;
+				shownGun = Currentindex;
 				
 			}
 			
@@ -94,7 +94,7 @@ public class GunSelection : MonoBehaviour
 				if(Currentindex>0)
 				{
 					
-					temp = Currentindex;
+					shownGun = Currentindex;
 				}
 				
 			}
@@ -108,15 +108,15 @@ public class GunSelection : MonoBehaviour
 			
 			
 			
-			if(hit.collider.gameObject == buyButton) {CheckLocked(temp); Debug.Log(temp);}
+			if(hit.collider.gameObject == buyButton) {CheckLocked(shownGun); Debug.Log(shownGun);}
 			
 			if(hit.collider.gameObject == backButton) Application.LoadLevel(0);
 			
 		}
 		
-			// Lock state is read from PlayerPrefs "Gun"+temp every frame, so a purchase shows on
+			// Lock state is read from PlayerPrefs "Gun"+shownGun every frame, so a purchase shows on
 			// the next frame.
-			if(PlayerPrefs.GetInt("Gun"+temp) == 1)
+			if(PlayerPrefs.GetInt("Gun"+shownGun) == 1)
 			{
 				Locked.SetActive(false);
 				buyButton.SetActive(false);
@@ -137,7 +137,7 @@ public class GunSelection : MonoBehaviour
 		{
 			Debug.Log("here");
 			IscurrentGunLocked = false;
-			PlayerPrefs.SetInt("Gun"+temp,1);
+			PlayerPrefs.SetInt("Gun"+shownGun,1);
 		}
 		else IscurrentGunLocked = true;
 		

@@ -37,9 +37,9 @@ public class HelliEffect : MonoBehaviour {
 			     }
 				 else if(c is MonoBehaviour)
 				 {
-				     MonoBehaviour income = (MonoBehaviour)c;
-			         income.enabled=false;
-			         Debug.Log( income.name);
+				     MonoBehaviour behaviour = (MonoBehaviour)c;
+			         behaviour.enabled=false;
+			         Debug.Log( behaviour.name);
 			     }
 		     }
 		

@@ -86,18 +86,18 @@ public class LevelSelectionSceneScript : MonoBehaviour
 	
 	}
 	
-	public void CheckLevelLocked(int temp)
+	public void CheckLevelLocked(int levelIndex)
 	{
 		
 	  audio.PlayOneShot(sound_touch);
 	  
-		// temp is a zero-based index, so with 5 unlocked levels, indices 0 to 4 load.
-		if(temp < unlockedLevels)
+		// levelIndex is a zero-based index, so with 5 unlocked levels, indices 0 to 4 load.
+		if(levelIndex < unlockedLevels)
 		{
 		   PlayerPrefs.Save();
 		   loading.SetActive(true);
-	      // Level temp+1 is at build index temp+3: the first picture loads index 3.
-	      Application.LoadLevel(temp+3);
+	      // Level levelIndex+1 is at build index levelIndex+3: the first picture loads index 3.
+	      Application.LoadLevel(levelIndex+3);
 	   
 		}
 	    else 
@@ -108,11 +108,11 @@ public class LevelSelectionSceneScript : MonoBehaviour
 	    }
 	}
 	
-	public void LevelLockDisplay(int temp)
+	public void LevelLockDisplay(int firstLocked)
 	{
 		
 		// Locks from index unlockedLevels upward are shown; lower ones keep their scene state.
-		for (int i = temp; i < Locks.Length; i++) 
+		for (int i = firstLocked; i < Locks.Length; i++) 
 		{
 			Locks[i].SetActive(true);
 			

@@ -97,9 +97,9 @@ public class PlayerHealthScript : MonoBehaviour
 		spnr.SetActive(false);
 		// isDestroy is never set, so enemies are always destroyed.
 		if(isDestroy==false)
-		foreach( GameObject enemies in Enemies)
+		foreach( GameObject enemy in Enemies)
 		 {
-	       Destroy(enemies);
+	       Destroy(enemy);
          }
 		isFailedGame = true;
 		// Freezes play; Update keeps running so the failed-screen buttons still respond.

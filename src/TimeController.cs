@@ -126,15 +126,15 @@ public class TimeController : MonoBehaviour
         StartCoroutine("ResetCordinates", 1);      
 
         GameObject.FindWithTag("CarParticles").SetActive(false);
-        CharacterJoint cc = towtruck.AddComponent<CharacterJoint>();
+        CharacterJoint joint = towtruck.AddComponent<CharacterJoint>();
 
-        cc.anchor = new Vector3(0, -0.15f, -2.26f);
-        cc.connectedBody = AnchorPoint.root.rigidbody;
-        cc.autoConfigureConnectedAnchor = true;
+        joint.anchor = new Vector3(0, -0.15f, -2.26f);
+        joint.connectedBody = AnchorPoint.root.rigidbody;
+        joint.autoConfigureConnectedAnchor = true;
        
 
-        cc.axis = new Vector3(0, 1, 0);
-        cc.swingAxis = new Vector3(0, 1, 0);
+        joint.axis = new Vector3(0, 1, 0);
+        joint.swingAxis = new Vector3(0, 1, 0);
 
 
               
@@ -142,17 +142,17 @@ public class TimeController : MonoBehaviour
 
         // SoftJointLimit is a struct, so each limit is copied, changed and assigned back. Editing
         // the property in place would not take effect.
-        SoftJointLimit sj = cc.highTwistLimit;
-        sj.limit = 20;
-        cc.highTwistLimit = sj;
+        SoftJointLimit jointLimit = joint.highTwistLimit;
+        jointLimit.limit = 20;
+        joint.highTwistLimit = jointLimit;
 
-        sj = cc.lowTwistLimit;
-        sj.limit = -20;
-        cc.lowTwistLimit = sj;
+        jointLimit = joint.lowTwistLimit;
+        jointLimit.limit = -20;
+        joint.lowTwistLimit = jointLimit;
 
-        sj = cc.swing1Limit;
-        sj.limit = 10;
-        cc.swing1Limit = sj;
+        jointLimit = joint.swing1Limit;
+        jointLimit.limit = 10;
+        joint.swing1Limit = jointLimit;
     }
 
     IEnumerator DialogSuccess(float t)
